@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class gameplay : MonoBehaviour
+{
+    // Index of the driven car in GameManager.playerCar.
+    public static int count;
+}

@@ -1,0 +1,16 @@
+// Stand-in for an outside asset: the car controller of a vehicle package. Only the two groups that
+// Player switches off, which it makes as its own children when it awakes.
+using UnityEngine;
+
+public class RCC_CarControllerV3 : MonoBehaviour
+{
+    public GameObject allContactParticles, allAudioSources;
+
+    void Awake()
+    {
+        allContactParticles = new GameObject("All Contact Particles");
+        allContactParticles.transform.parent = transform;
+        allAudioSources = new GameObject("All Audio Sources");
+        allAudioSources.transform.parent = transform;
+    }
+}
