@@ -8,9 +8,9 @@ public class RCC_CarControllerV3 : MonoBehaviour
 
     void Awake()
     {
-        allContactParticles = new GameObject("All Contact Particles");
-        allContactParticles.transform.parent = transform;
-        allAudioSources = new GameObject("All Audio Sources");
-        allAudioSources.transform.parent = transform;
+        allContactParticles = TWTools.AddChild(gameObject);
+        allContactParticles.name = "All Contact Particles";
+        allAudioSources = TWTools.AddChild(gameObject);
+        allAudioSources.name = "All Audio Sources";
     }
 }
