@@ -172,8 +172,14 @@ public class Game
         }
         Console.WriteLine(string.Join(" ", typeof(GameManager).GetFields().Where(f => f.FieldType.IsValueType && f.DeclaringType == typeof(GameManager)).Select(f => $"{f.Name}={f.GetValue(GM)}")));
         Console.WriteLine($"screen {Screen.width}x{Screen.height} fullScreen={Screen.fullScreen} shaderLOD={Shader.globalMaximumLOD}");
+        Console.WriteLine("terrain layers " + string.Join(" ", Layers()));
+    }
+
+    // The terrain's weight in each of its four layers.
+    public float[] Layers()
+    {
         var data = Get("Terrain").GetComponent<Terrain>().terrainData;
         var maps = data.GetAlphamaps(0, 0, data.alphamapWidth, data.alphamapHeight);
-        Console.WriteLine("terrain layers " + string.Join(" ", Enumerable.Range(0, 4).Select(k => maps.Cast<float>().Where((_, n) => n % 4 == k).Sum())));
+        return Enumerable.Range(0, 4).Select(k => maps.Cast<float>().Where((_, n) => n % 4 == k).Sum()).ToArray();
     }
 }
