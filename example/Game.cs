@@ -116,7 +116,7 @@ public class Game
             if (w.Length > 0)
                 Play(w);
         }
-        catch (Exception e) when (e is ArgumentException or FormatException or IndexOutOfRangeException)
+        catch (Exception e)
         {
             Console.WriteLine($"error: {line.Trim()}: {e.Message}");
         }
