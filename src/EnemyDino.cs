@@ -80,10 +80,11 @@ public class EnemyDino : MonoBehaviour
 		}
 
 		// Each frame within 7 units adds to attackDelay, so after 3 seconds near the car, for
-		// example 180 frames at 60 fps, GM.DinoAttack is raised.
+		// example 180 frames at 60 fps, GM.DinoAttack is raised. Leaving 7 units resets it.
 		if (CarDistance < 7)
 		{
 			print("aa");
+			cOn = true;
 
 			GetComponent<Animation>().CrossFade("Attack");
 			attackDelay += Time.deltaTime;

@@ -81,6 +81,7 @@ public GameObject Cube;
          print("CoRoutine");
 
          if(allow == true){
+         allow = false;
 
          if(GM.Level == 1){
             // Past the last ring nothing more is shown, but the touched ring is still removed.

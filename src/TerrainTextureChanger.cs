@@ -75,9 +75,7 @@ public class TerrainTextureChanger : MonoBehaviour {
 
         for (int i=0; i<terrainData.alphamapWidth; i++) {
             for (int j=0; j<terrainData.alphamapHeight; j++) {
-                // Takes the larger weight rather than the sum, e.g. from 0.3 and to 0.5 give to
-                // 0.5 and from 0. Cell totals can therefore drop below 1.
-                alphamaps[i,j,textureNumberTo] = Mathf.Max(alphamaps[i,j,textureNumberFrom], alphamaps[i,j,textureNumberTo]);
+                alphamaps[i,j,textureNumberTo] += alphamaps[i,j,textureNumberFrom];
                 alphamaps[i,j,textureNumberFrom] = 0;
             }
         }

@@ -30,9 +30,10 @@ public class GameTests
         Assert.False(O("All Contact Particles").activeSelf);
         Assert.Equal(new[] { true, false, false }, GM.ringL1.Select(r => r.activeSelf));
         var ring = O("RingL1_0");
-        Play("enter Car RingL1_0");
+        Play("enter Car RingL1_0", "enter Car RingL1_0");
         Assert.False(ring.GetComponent<MapMarker>().isActive);
         Assert.True(GM.ringL1[1].activeSelf);
+        Assert.False(GM.ringL1[2].activeSelf);
         Play("wait 0.05");
         Assert.True(ring);
         Play("wait 0.1");
@@ -81,7 +82,7 @@ public class GameTests
     {
         Play("set Level 2", "wait 0.02");
         foreach (var ring in GM.ringL2.ToArray())
-            Play($"enter {who} {ring.name}", "wait 0.2");
+            Play($"enter {who} {ring.name}", "wait 3.1");
         Assert.Equal(3, Player.countChecks);
         Assert.All(GM.ringL2, r => Assert.False(r && r.activeSelf));
     }
@@ -119,11 +120,13 @@ public class GameTests
     }
 
     [Fact]
-    public void Enemy_runs_at_the_car_and_attacks_after_3_seconds_within_7()
+    public void Enemy_runs_at_the_car_and_attacks_after_3_seconds_within_7_counted_again_after_leaving()
     {
         Play("active Character off", "put Car 0 0 1100", "wait 1");
         Near(new Vector3(0, 0, 1006), O("Enemy").transform.position);
         Assert.Equal("Run", O("Enemy").GetComponent<Animation>().playing);
+        Play("put Car 0 0 1011", "wait 2", "put Car 0 0 1100", "wait 0.02");
+        Assert.False(O("CarCube").GetComponent<BoxCollider>().enabled);
         Play("put Car 0 0 1011", "wait 2.9");
         Assert.False(GM.DinoAttack);
         Play("wait 0.2");
@@ -243,7 +246,7 @@ public class GameTests
         var data = O("Terrain").GetComponent<Terrain>().terrainData;
         var paint = new float[4, 4, 4];
         for (int i = 0; i < 16; i++)
-            paint[i / 4, i % 4, i % 4] = 1;
+            paint[i / 4, i % 4, i % 4] = paint[i / 4, i % 4, (i + 1) % 4] = 0.5f;
         data.SetAlphamaps(0, 0, paint);
         Play($"press {key}", "wait 0.02");
         Assert.Equal(16, game.Layers()[layer]);
