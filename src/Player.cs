@@ -116,7 +116,7 @@ public GameObject Cube;
             }
          
       StartCoroutine(RingDelay());
-      StartCoroutine(AllowFalse());
+      StartCoroutine(AllowAgain());
       }
      }
     
@@ -155,7 +155,7 @@ public GameObject Cube;
         this.Arrow.SetActive(false);
    }
 
-    IEnumerator AllowFalse(){
+    IEnumerator AllowAgain(){
      yield return new WaitForSeconds(3f);
      allow = true;
     }
